@@ -1,0 +1,34 @@
+// Stand-ins for NGUI's widgets. A renderer is not rebuilt: a sprite prints the name it is given,
+// a label prints its new text while it is on screen.
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour {
+	public int depth;
+	public Color color = new Color(1f, 1f, 1f, 1f);
+}
+
+public class UISprite : UIWidget {
+	string strSprite = string.Empty;
+
+	public string spriteName {
+		get { return strSprite; }
+		set {
+			strSprite = value;
+			System.Console.WriteLine("[sprite] " + gameObject.name + ": " + value);
+		}
+	}
+}
+
+public class UILabel : UIWidget {
+	string strText = string.Empty;
+
+	public string text {
+		get { return strText; }
+		set {
+			strText = value;
+			if (gameObject.activeInHierarchy) {
+				System.Console.WriteLine("[" + gameObject.name + "] " + value);
+			}
+		}
+	}
+}
