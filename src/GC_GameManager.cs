@@ -41,17 +41,17 @@ public class GC_GameManager : MonoBehaviour {
 		setUiObj("Reset", true, goFileMenu.transform);
 
 		GameObject goMoveMap = setUiObj("MoveMap", true);
-		goTorii = setUiObj("Torii", false, goMoveMap.transform);
-		goTyouzusya = setUiObj("Tyouzusya", false, goMoveMap.transform);
-		goSandou = setUiObj("Sandou", false, goMoveMap.transform);
-		goRoumon = setUiObj("Roumon", false, goMoveMap.transform);
-		goEmakakesyo = setUiObj("Emakakesyo", false, goMoveMap.transform);
-		goHaidenmae = setUiObj("Haidenmae", false, goMoveMap.transform);
-		goMassya = setUiObj("Massya", false, goMoveMap.transform);
-		goHaidennai = setUiObj("Haidennai", false, goMoveMap.transform);
-		goHondenmae = setUiObj("Hondenmae", false, goMoveMap.transform);
-		goHonden = setUiObj("Honden", false, goMoveMap.transform);
-		goHigannoniwa = setUiObj("Higannoniwa", false, goMoveMap.transform);
+		goTorii = setUiObj("Torii", true, goMoveMap.transform);
+		goTyouzusya = setUiObj("Tyouzusya", true, goMoveMap.transform);
+		goSandou = setUiObj("Sandou", true, goMoveMap.transform);
+		goRoumon = setUiObj("Roumon", true, goMoveMap.transform);
+		goEmakakesyo = setUiObj("Emakakesyo", true, goMoveMap.transform);
+		goHaidenmae = setUiObj("Haidenmae", true, goMoveMap.transform);
+		goMassya = setUiObj("Massya", true, goMoveMap.transform);
+		goHaidennai = setUiObj("Haidennai", true, goMoveMap.transform);
+		goHondenmae = setUiObj("Hondenmae", true, goMoveMap.transform);
+		goHonden = setUiObj("Honden", true, goMoveMap.transform);
+		goHigannoniwa = setUiObj("Higannoniwa", true, goMoveMap.transform);
 		UilPlaceNameRabel = setUiObj("PlaceName", true).AddComponent<UILabel>();
 
 		goTalkCommon = setUiObj("TalkCommon", true);

@@ -83,6 +83,11 @@ public class StgBase : MonoBehaviour {
 		GC_GameManager = new GameObject("GameManager").AddComponent<GC_GameManager>();
 		GC_ItemManager = GC_GameManager.gameObject.AddComponent<GC_ItemManager>();
 		UIEventListener.Get(GC_GameManager.goTap).onClick = delegate { setTap(); };
+		MyLib.MyMethod.setBm(ref GC_GameManager.goZmBgCancel, "resetBgZm", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] {}, false);
+		GameObject[] goArrPlace = getPlaceObj();
+		for (int i = 0; i < goArrPlace.Length; i++) {
+			MyLib.MyMethod.setBm(ref goArrPlace[i], "moveView", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { PLACEBG[i].ToString() }, false);
+		}
 		bEndingComp = !PlayerPrefs.GetString("EndingFlg").Contains("0");
 		AwakeStg();
 	}
@@ -297,6 +302,8 @@ public class StgBase : MonoBehaviour {
 
 	protected void ctrlTalk(int iTalkNo, bool bFooterGray = true, bool bTapOn = true) {
 		bTalkingFlg = true;
+		bSearchModeTalking = bSearchMenuOpen;
+		bFileModeTalking = bFileMenuOpen;
 		if (bFooterGray) {
 			setButtonColorGray();
 		}
@@ -485,7 +492,6 @@ public class StgBase : MonoBehaviour {
 			bFileMenuOpen = true;
 			setItemBox();
 		}
-		GC_GameManager.goFooter.SetActive(false);
 	}
 
 	protected void closeFooterMenu(string[] strArrArgs) {
@@ -504,7 +510,6 @@ public class StgBase : MonoBehaviour {
 			GC_GameManager.goFileMenu.SetActive(false);
 		}
 		bResetBtnOff = false;
-		GC_GameManager.goFooter.SetActive(true);
 	}
 
 	protected virtual void resetSerchOpt() {
@@ -553,7 +558,42 @@ public class StgBase : MonoBehaviour {
 	protected virtual void resetBgZmOpt() {
 	}
 
+	//移動先：鳥居 手水舎 参道 楼門 絵馬掛所 拝殿前 末社 拝殿内 本殿前 本殿 彼岸の庭 の背景
+	static readonly int[] PLACEBG = { 10, 7, 8, 9, 5, 4, 6, 3, 1, 2, 11 };
+
+	GameObject[] getPlaceObj() {
+		return new GameObject[] { GC_GameManager.goTorii, GC_GameManager.goTyouzusya, GC_GameManager.goSandou, GC_GameManager.goRoumon,
+			GC_GameManager.goEmakakesyo, GC_GameManager.goHaidenmae, GC_GameManager.goMassya, GC_GameManager.goHaidennai,
+			GC_GameManager.goHondenmae, GC_GameManager.goHonden, GC_GameManager.goHigannoniwa };
+	}
+
+	/// <summary>{背景番号} の場所へ移動する（移動できる場所だけ）</summary>
 	protected void moveView(string[] strArrArgs) {
+		int iBg = int.Parse(strArrArgs[0]);
+		GameObject goPlace = getPlaceObj()[System.Array.IndexOf(PLACEBG, iBg)];
+		if (bMoveInPossible || bTalkingFlg || !listGoMovePossiblePlace.Contains(goPlace)) {
+			return;
+		}
+		StartCoroutine(scMoveView(iBg));
+	}
+
+	IEnumerator scMoveView(int iBg) {
+		AudioManager.instance._Play("walk");
+		iNowBg = iBg;
+		if (bCharaStandBg) {
+			resetStandChara();
+			bCharaStandBg = false;
+		}
+		setBottomObj("Common/FadeInOut3", ref goFadeInOut);
+		GC_GameManager.goAllNotActive.SetActive(true);
+
+		yield return new WaitForSeconds(3.0f);
+
+		if (bSearchMenuOpen) {
+			closeFooterMenu(new string[] { "Search", string.Empty });
+		}
+		setObjBg();
+		GC_GameManager.goAllNotActive.SetActive(false);
 	}
 
 	//-----------------------------------
@@ -564,9 +604,62 @@ public class StgBase : MonoBehaviour {
 	}
 
 	protected void ctrlGetItem(string[] strArrArgs) {
+		AudioManager.instance._Play("get");
+		listStrItem.Add(strArrArgs[0]);
+		FieldInfo fiGet = typeof(StgBase).GetField("b" + char.ToUpper(strArrArgs[0][0]) + strArrArgs[0].Substring(1) + "Get", BindingFlags.Instance | BindingFlags.NonPublic);
+		if (fiGet != null) {
+			fiGet.SetValue(this, true);
+		}
+		GC_GameManager.goComment.SetActive(true);
+		setZmItem(strArrArgs[0]);
 	}
 
+	void setZmItem(string strItemName) {
+		GC_ItemManager.setZmItem(strItemName);
+		GC_GameManager.bZmItemSelect = true;
+		goTmp = GC_ItemManager.goZmItem.transform.FindChild("batu").gameObject;
+		MyLib.MyMethod.setBm(ref goTmp, "destroyZmItem", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] {}, false);
+	}
+
+	/// <summary>持ち物のアイコンを並べ直す</summary>
 	protected void setItemBox() {
+		MyLib.MyMethod.setDestroyTag("ItemIcon");
+		foreach (string strItem in listStrItem) {
+			GameObject goIcon = Instantiate(Resources.Load<GameObject>("Item/" + strItem + "icon"));
+			goIcon.tag = "ItemIcon";
+			goIcon.transform.SetParent(GC_GameManager.goFileMenu.transform);
+			MyLib.MyMethod.setBm(ref goIcon, "setItemSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { strItem }, false);
+		}
+	}
+
+	/// <summary>アイコンタップ：選ぶ、選んだものをもう一度で拡大、拡大中なら合成</summary>
+	void setItemSelect(string[] strArrArgs) {
+		AudioManager.instance._Play("button");
+		string strItem = strArrArgs[0].ToLower();
+		if (GC_GameManager.bZmItemSelect && GC_ItemManager.goZmItem != null) {
+			strSelectItemName = strItem;
+			setItemGousei(new string[] { getZmItemName() });
+		} else if (GC_GameManager.bItemSelect && strSelectItemName == strItem) {
+			setZmItem(strArrArgs[0]);
+		} else {
+			strSelectItemName = strItem;
+			GC_GameManager.bItemSelect = true;
+		}
+	}
+
+	string getZmItemName() {
+		return GC_ItemManager.goZmItem.name.Replace("ZmItem_", string.Empty).Replace("(Clone)", string.Empty);
+	}
+
+	/// <summary>拡大したアイテムを閉じて、そのアイテムの会話へ</summary>
+	void destroyZmItem() {
+		AudioManager.instance._Play("button");
+		string strItem = getZmItemName();
+		Destroy(GC_ItemManager.goZmItem);
+		GC_ItemManager.goZmItem = null;
+		GC_GameManager.bZmItemSelect = false;
+		bDestroyZmItemTalking = true;
+		destroyZmItemTalkOpt(new string[] { strItem });
 	}
 
 	protected virtual void setItemGousei(string[] strArrArgs) {

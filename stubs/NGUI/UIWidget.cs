@@ -26,7 +26,7 @@ public class UILabel : UIWidget {
 		get { return strText; }
 		set {
 			strText = value;
-			if (gameObject.activeInHierarchy) {
+			if (value != string.Empty && gameObject.activeInHierarchy) {
 				System.Console.WriteLine("[" + gameObject.name + "] " + value);
 			}
 		}
