@@ -14,7 +14,9 @@ public class UISprite : UIWidget {
 		get { return strSprite; }
 		set {
 			strSprite = value;
-			System.Console.WriteLine("[sprite] " + gameObject.name + ": " + value);
+			if (gameObject.activeInHierarchy) {
+				System.Console.WriteLine("[sprite] " + gameObject.name + ": " + value);
+			}
 		}
 	}
 }
