@@ -1,5 +1,5 @@
-// Stand-ins for NGUI's widgets. A renderer is not rebuilt: a sprite prints the name it is given,
-// a label prints its new text while it is on screen.
+// Stand-ins for NGUI's widgets. A renderer is not rebuilt: a sprite prints the name it is given and
+// a label its new text, while they are on screen.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour {
