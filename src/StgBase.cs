@@ -529,6 +529,15 @@ public class StgBase : MonoBehaviour {
 		MyLib.MyMethod.setBm(ref goBtn, strFunc, MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] {}, true);
 	}
 
+	//ストアのレビューページ（URLは不明：仮の値）
+	protected const string REVIEWURL = "https://example.com/store";
+
+	/// <summary>レビューポップアップのボタン：レビュー済みにしてストアを開く</summary>
+	protected void setReview() {
+		PlayerPrefs.SetInt("Review", 1);
+		Application.OpenURL(REVIEWURL);
+	}
+
 	protected virtual void closePopUpOpt() {
 	}
 
