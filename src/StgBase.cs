@@ -302,6 +302,8 @@ public class StgBase : MonoBehaviour {
 
 	protected void ctrlTalk(int iTalkNo, bool bFooterGray = true, bool bTapOn = true) {
 		bTalkingFlg = true;
+		//会話はタップを受ける（ギミックの後の全面ブロックを外す）
+		GC_GameManager.goAllNotActive.SetActive(false);
 		bSearchModeTalking = bSearchMenuOpen;
 		bFileModeTalking = bFileMenuOpen;
 		if (bFooterGray) {
@@ -375,9 +377,9 @@ public class StgBase : MonoBehaviour {
 		GC_GameManager.goTap.SetActive(false);
 		GC_GameManager.C_TalkObj.goParrent.SetActive(false);
 		GC_GameManager.goMask.SetActive(false);
-		if (!bEndFooterMenuLock) {
-			bFooterGray = false;
-		}
+		//フッターのロックはその後の会話が終わるまで
+		bEndFooterMenuLock = false;
+		bFooterGray = false;
 		setEndTalkOption(new string[] { strArrRow[0], strArrRow[9], strArrRow[10], strArrRow[11], string.Empty, string.Empty, string.Empty, string.Empty });
 		if (!bTalkingFlg) {
 			chkEvent();
@@ -408,7 +410,11 @@ public class StgBase : MonoBehaviour {
 		if (strArrArg[2] != string.Empty) {
 			ctrlTalk(int.Parse(strArrArg[2]));
 		} else {
+			//移動だけ：フッターを戻す
 			bTalkingFlg = false;
+			if (!bEndFooterMenuLock) {
+				bFooterGray = false;
+			}
 		}
 	}
 
@@ -427,6 +433,21 @@ public class StgBase : MonoBehaviour {
 	}
 
 	protected virtual void chkEvent() {
+	}
+
+	//-----------------------------------
+	// おみくじ
+	//-----------------------------------
+	//おみくじの会話の始まり（[0]がカードの当たり）
+	static readonly int[] OMIKUJITALK = { 417, 427, 444, 453, 462 };
+
+	/// <summary>おみくじを引く：iKuji本に一本が当たり、外れは残りの会話から。引いたらフッターのロックを外す</summary>
+	protected IEnumerator scLotteryGimmikOmikuji(int iKuji) {
+		int iTalkNo = Random.Range(0, iKuji) == 0 ? OMIKUJITALK[0] : OMIKUJITALK[Random.Range(1, OMIKUJITALK.Length)];
+		goZmBg.transform.FindChild("Mask").gameObject.SetActive(true);
+		bEndFooterMenuLock = false;
+		ctrlTalk(iTalkNo);
+		yield break;
 	}
 
 	//-----------------------------------
