@@ -306,6 +306,8 @@ public class StgBase : MonoBehaviour {
 		GC_GameManager.goAllNotActive.SetActive(false);
 		bSearchModeTalking = bSearchMenuOpen;
 		bFileModeTalking = bFileMenuOpen;
+		//戦いに負けて隠した会話の窓を戻す
+		GC_GameManager.goTalkCommon.SetActive(true);
 		if (bFooterGray) {
 			setButtonColorGray();
 		}
@@ -441,11 +443,10 @@ public class StgBase : MonoBehaviour {
 	//おみくじの会話の始まり（[0]がカードの当たり）
 	static readonly int[] OMIKUJITALK = { 417, 427, 444, 453, 462 };
 
-	/// <summary>おみくじを引く：iKuji本に一本が当たり、外れは残りの会話から。引いたらフッターのロックを外す</summary>
+	/// <summary>おみくじを引く：iKuji本に一本が当たり、外れは残りの会話から（フッターのロックはその会話の終わりまで）</summary>
 	protected IEnumerator scLotteryGimmikOmikuji(int iKuji) {
 		int iTalkNo = Random.Range(0, iKuji) == 0 ? OMIKUJITALK[0] : OMIKUJITALK[Random.Range(1, OMIKUJITALK.Length)];
 		goZmBg.transform.FindChild("Mask").gameObject.SetActive(true);
-		bEndFooterMenuLock = false;
 		ctrlTalk(iTalkNo);
 		yield break;
 	}
