@@ -32,13 +32,13 @@ public class EndingTests {
 	public void ED5PlaysToTitle() {
 		// row 7 is no end: ED5 has no scStart7Talk
 		string strOut = playToTitle("ED5", 4, "EndingTitle(Clone)");
-		Assert.Contains("[Talk] ED5 7\n[Talk] ED5 9", strOut.Replace("\r", ""));
+		Assert.Contains("[Talk] ED5 7\n[Talk] ED5 9", strOut);
 		Assert.Equal('1', Play.Pref("ArchiveItem")[9]);
 	}
 
 	[Fact]
 	public void ED6PlaysThroughCreditsToTitle() {
-		Assert.Contains("[show] Common/Ending\n", playToTitle("ED6", 6, "Ending(Clone)").Replace("\r", ""));
+		Assert.Contains("[show] Common/Ending\n", playToTitle("ED6", 6, "Ending(Clone)"));
 		Assert.Equal('1', Play.Pref("ArchiveItem")[6]);
 	}
 
@@ -51,7 +51,7 @@ public class EndingTests {
 
 	[Fact]
 	public void ED8PlaysThroughCreditsToTitle() {
-		Assert.Contains("[show] Common/Ending\n", playToTitle("ED8", 6, "Ending(Clone)").Replace("\r", ""));
+		Assert.Contains("[show] Common/Ending\n", playToTitle("ED8", 6, "Ending(Clone)"));
 		Assert.Equal('1', Play.Pref("ArchiveItem")[1]);
 		Assert.Equal('1', Play.Pref("ArchiveItem")[13]);
 	}
@@ -59,7 +59,7 @@ public class EndingTests {
 	[Fact]
 	public void ED9PlaysThroughCreditsAndReviewToTitle() {
 		string strOut = playToTitle("ED9", 5, "Button", "Ending(Clone)");
-		Assert.Contains("[show] Common/Ending\n[show] Common/PopUpReview", strOut.Replace("\r", ""));
+		Assert.Contains("[show] Common/Ending\n[show] Common/PopUpReview", strOut);
 		Assert.Contains("[open] ", strOut);
 		Assert.Equal("1", Play.Pref("Review"));
 		Assert.Equal('1', Play.Pref("ArchiveItem")[12]);
@@ -75,8 +75,8 @@ public class EndingTests {
 	public void ED12PlaysThroughCreditsToTitle() {
 		// row 55 is no end: the talk goes on to 88 and the still before the credits
 		string strOut = playToTitle("ED12", 10, "Ending(Clone)");
-		Assert.Contains("[Talk] ED12 55\n[Talk] ED12 62", strOut.Replace("\r", ""));
+		Assert.Contains("[Talk] ED12 55\n[Talk] ED12 62", strOut);
 		Assert.Contains("[show] Still/still_33", strOut);
-		Assert.Contains("[show] Common/Ending\n", strOut.Replace("\r", ""));
+		Assert.Contains("[show] Common/Ending\n", strOut);
 	}
 }

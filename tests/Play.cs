@@ -1,12 +1,14 @@
 // Plays a scene the way the example does, on a fresh prefs file, and keeps what it printed.
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public static class Play {
-	/// <summary>Opens the scene on the prefs given (key, value, ...), runs the commands, returns the printed lines.</summary>
+	/// <summary>Opens the scene on the prefs given (key, value, ...), runs the commands (several to a string, with ';'
+	/// between them), returns the printed lines.</summary>
 	public static string Scene(string strScene, string[] strArrCommand, params string[] strArrPrefs) {
 		string strPrefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", strPrefs);
@@ -18,7 +20,7 @@ public static class Play {
 		Console.SetOut(sw);
 		try {
 			ScenePlayer.Open(strScene);
-			foreach (string strCommand in strArrCommand) {
+			foreach (string strCommand in strArrCommand.SelectMany(s => s.Split(';'))) {
 				if (ScenePlayer.Loaded != null) {
 					break;
 				}
@@ -27,7 +29,11 @@ public static class Play {
 		} finally {
 			Console.SetOut(twOut);
 		}
-		return sw.ToString();
+		return sw.ToString().Replace("\r", "");
+	}
+
+	public static string[] Commands(params string[] strArrCommand) {
+		return strArrCommand;
 	}
 
 	/// <summary>The same command n times.</summary>

@@ -2,14 +2,6 @@ using System.Linq;
 using Xunit;
 
 public class Stg10to14Tests {
-	static string[] cmd(params string[] strArr) {
-		return strArr.SelectMany(s => s.Split(';')).ToArray();
-	}
-
-	static string play(string strScene, string[] strArrCommand, params string[] strArrPrefs) {
-		return Play.Scene(strScene, strArrCommand, strArrPrefs).Replace("\r", "");
-	}
-
 	static string taps(int n) {
 		return string.Join(";", Play.Times(n, "tap"));
 	}
@@ -52,7 +44,7 @@ public class Stg10to14Tests {
 
 	[Fact]
 	public void Stg10PlaysTalk1042ToResultAsBranch11() {
-		string strOut = play("Stg10", cmd("tap;tap", STG10KEYTODOOR, STG10TOBATTLE,
+		string strOut = Play.Scene("Stg10", Play.Commands("tap;tap", STG10KEYTODOOR, STG10TOBATTLE,
 			"click item27icon(Clone);send setBgCollider YotumegamiBattle;" + taps(7)));
 		Assert.Contains("[sound] keyopen", strOut);
 		Assert.Contains("[show] Item/ZmItem_item25", strOut);
@@ -70,7 +62,7 @@ public class Stg10to14Tests {
 	[Fact]
 	public void Stg10PlaysTalk1059ToResultAsBranch12() {
 		// endings 3, 5, 6 and 7 seen: Kuro's ??? opens the way to the bell
-		string strOut = play("Stg10", cmd(STG10MIRROR, STG10KEYTODOOR, STG10TOBATTLE,
+		string strOut = Play.Scene("Stg10", Play.Commands(STG10MIRROR, STG10KEYTODOOR, STG10TOBATTLE,
 			"send openFooterMenu File;click item32icon(Clone);send setBgCollider YotumegamiBattle;" + taps(4)), "EndingFlg", "001011100000");
 		Assert.Contains("[show] Item/ZmItem_item31\n[show] Item/item17icon\n[show] Item/item31icon\n[Talk] Stg10 202", strOut);
 		Assert.Contains("[Talk] Stg10 365\n[Talk] Stg10 366", strOut);
@@ -87,7 +79,7 @@ public class Stg10to14Tests {
 	[Fact]
 	public void Stg10LosesTheBattleAndTalk1003GoesToEnding5() {
 		// five hands, one every 2 s, then the loss: its talk shows again
-		string strOut = play("Stg10", cmd("tap;tap", STG10KEYTODOOR, STG10TOBATTLE, "wait 12;tap;tap;tap;tap"));
+		string strOut = Play.Scene("Stg10", Play.Commands("tap;tap", STG10KEYTODOOR, STG10TOBATTLE, "wait 12;tap;tap;tap;tap"));
 		Assert.Equal(5, strOut.Split("[show] Effect/vqrf").Length - 1);
 		Assert.Contains("[show] Common/NoUseItemMask\n[Talk] Stg10 976", strOut);
 		Assert.Contains("[Talk] Stg10 1003\n[show] Common/FadeInOut4", strOut);
@@ -97,7 +89,7 @@ public class Stg10to14Tests {
 
 	[Fact]
 	public void Stg10AnswerGoesToEnding4() {
-		string strOut = play("Stg10", cmd("tap;tap", STG10KEYTODOOR, "click Ans3"));
+		string strOut = Play.Scene("Stg10", Play.Commands("tap;tap", STG10KEYTODOOR, "click Ans3"));
 		Assert.Contains("[Talk] Stg10 939\n[Talk] 私は……", strOut);
 		Assert.Contains("[end] Load -> ED4", strOut);
 		Assert.Equal("000100000000", Play.Pref("EndingFlg"));
@@ -105,7 +97,7 @@ public class Stg10to14Tests {
 
 	[Fact]
 	public void Stg10MemosMakeItem24() {
-		string strOut = play("Stg10", cmd("tap;tap;click Massya;send openFooterMenu Search;send setBgCollider Higanmemo1;click batu;tap;"
+		string strOut = Play.Scene("Stg10", Play.Commands("tap;tap;click Massya;send openFooterMenu Search;send setBgCollider Higanmemo1;click batu;tap;"
 			+ "click Sandou;send openFooterMenu Search;send setBgCollider Higanmemo2;click batu;tap;"
 			+ "click Tyouzusya;send openFooterMenu Search;send setBgCollider Higanmemo3;click batu;tap;"
 			+ "click Roumon;send openFooterMenu Search;send setBgCollider Higanmemo4;click batu;tap;tap;tap;send openFooterMenu File"));
@@ -119,7 +111,7 @@ public class Stg10to14Tests {
 	[Fact]
 	public void Stg11PlaysTalk681ToEnding7WithStg10Saves() {
 		// endings 3 and 6 seen and archive 5 owned; Stg10 broke the rock and took the mirror
-		string strOut = play("Stg11", cmd("tap;send openFooterMenu File;click Reset", SAYOUNARA, "click Ans3;tap;click Ans4;" + taps(6)),
+		string strOut = Play.Scene("Stg11", Play.Commands("tap;send openFooterMenu File;click Reset", SAYOUNARA, "click Ans3;tap;click Ans4;" + taps(6)),
 			"EndingFlg", "001001000000", "ArchiveItem", "00000000100000", "KagamiGet", "1", "IwaBroken", "1");
 		Assert.Contains("[show] Item/item17icon\n[show] Item/item32icon\n", strOut);
 		Assert.Contains("[Talk] Stg11 614\n[Talk] 私には……", strOut);
@@ -131,7 +123,7 @@ public class Stg10to14Tests {
 
 	[Fact]
 	public void Stg11PlaysTalk604ToEnding6() {
-		string strOut = play("Stg11", cmd("tap;send openFooterMenu File;click Reset", SAYOUNARA, "click Ans3;" + taps(8)));
+		string strOut = Play.Scene("Stg11", Play.Commands("tap;send openFooterMenu File;click Reset", SAYOUNARA, "click Ans3;" + taps(8)));
 		Assert.Contains("[show] Item/item17icon\n[show] Item/item30icon\n", strOut);
 		Assert.Contains("[Talk] Stg11 732\n[Talk] 神社から出ますか？", strOut);
 		Assert.Contains("[Talk] Stg11 562\n[Talk] Stg11 570", strOut);
@@ -142,7 +134,7 @@ public class Stg10to14Tests {
 
 	[Fact]
 	public void Stg12PlaysTalk286ToResult() {
-		string strOut = play("Stg12", Play.Times(23, "tap"));
+		string strOut = Play.Scene("Stg12", Play.Times(23, "tap"));
 		Assert.Contains("[Talk] Stg12 98", strOut);
 		Assert.Contains("[show] Bg/bg40\n[Talk] Stg12 134", strOut);
 		Assert.Contains("[sound] arigatou\n[Talk] Stg12 260", strOut);
@@ -153,7 +145,7 @@ public class Stg10to14Tests {
 	[Fact]
 	public void Stg13PlaysTalk824ToResultWithItem33() {
 		// ending 8 seen: the oonusa (item28) in the honden; archive 7 owned: the pond asks 私は………
-		string strOut = play("Stg13", cmd("tap;click Honden;tap;send openFooterMenu Search;send setBgCollider Oonusa;click batu;tap;"
+		string strOut = Play.Scene("Stg13", Play.Commands("tap;click Honden;tap;send openFooterMenu Search;send setBgCollider Oonusa;click batu;tap;"
 			+ "send openFooterMenu File;click item17icon(Clone);click item17icon(Clone);click item28icon(Clone);click batu;tap;"
 			+ "click Higannoniwa;tap;send openFooterMenu Search;send setBgCollider ZmIke;send setBgCollider bg_higannoniwa_zmike;"
 			+ "tap;click Ans3;tap;tap"), "EndingFlg", "000000010000", "ArchiveItem", "00000000000001");
@@ -169,7 +161,7 @@ public class Stg10to14Tests {
 	[InlineData("3", "ED9", "000000001000")]
 	[InlineData("4", "ED8", "000000010000")]
 	public void Stg13AnswerGoesToEnding9Or8(string strAns, string strEnding, string strEndingFlg) {
-		string strOut = play("Stg13", cmd("tap", SAYOUNARA, "click Ans3;" + taps(9) + ";click Ans" + strAns));
+		string strOut = Play.Scene("Stg13", Play.Commands("tap", SAYOUNARA, "click Ans3;" + taps(9) + ";click Ans" + strAns));
 		Assert.Contains("[Talk] Stg13 875\n[Talk] 神社から出ますか？", strOut);
 		Assert.Contains("[Talk] Stg13 635\n[show] Common/FadeOutWhiteDepthLow\n[Talk] Stg13 636", strOut);
 		Assert.Contains("[Talk] Stg13 688\n[Talk] 私は……", strOut);
@@ -182,7 +174,7 @@ public class Stg10to14Tests {
 	[InlineData("4", "ED12")]
 	public void Stg14PhotoQuestionGoesToEnding11Or12(string strAns, string strEnding) {
 		// item33 from Stg13; archives 2 and 6 owned
-		string strOut = play("Stg14", cmd(STG14WIN, "send setBgCollider ZmIke;send setBgCollider bg_higannoniwa_zmike;tap;click Ans" + strAns),
+		string strOut = Play.Scene("Stg14", Play.Commands(STG14WIN, "send setBgCollider ZmIke;send setBgCollider bg_higannoniwa_zmike;tap;click Ans" + strAns),
 			"item33get", "1", "ArchiveItem", "01000000000010");
 		Assert.Contains("[Talk] Stg14 94\n[show] Common/YotumeBattle", strOut);
 		Assert.Contains("[sprite] SearchText: search_text\n[Talk] Stg14 110", strOut);
@@ -194,7 +186,7 @@ public class Stg10to14Tests {
 	[Fact]
 	public void Stg14LosesTheBattleToEnding10() {
 		// no item33: five hands, one a second, then the loss
-		string strOut = play("Stg14", cmd("tap;tap;tap;tap;tap;wait 6"));
+		string strOut = Play.Scene("Stg14", Play.Commands("tap;tap;tap;tap;tap;wait 6"));
 		Assert.Contains("[sprite] SearchText: battle_text2", strOut);
 		Assert.Equal(5, strOut.Split("[show] Effect/vqrf").Length - 1);
 		Assert.Contains("[show] Common/NoUseItemMask\n[sprite] SearchText: search_text\n[show] Common/FadeInOut4", strOut);
@@ -207,7 +199,7 @@ public class Stg10to14Tests {
 	[InlineData("00000000000010", "ED12")]
 	public void Stg14OnePhotoPicksItsEnding(string strArchive, string strEnding) {
 		// one archive: no question, talk 314 goes by archive 2 first
-		string strOut = play("Stg14", cmd(STG14WIN, "send setBgCollider ZmIke;send setBgCollider bg_higannoniwa_zmike;tap;tap"),
+		string strOut = Play.Scene("Stg14", Play.Commands(STG14WIN, "send setBgCollider ZmIke;send setBgCollider bg_higannoniwa_zmike;tap;tap"),
 			"item33get", "1", "ArchiveItem", strArchive);
 		Assert.Contains("[Talk] Stg14 313\n[Talk] Stg14 314", strOut);
 		Assert.Contains("[end] Load -> " + strEnding, strOut);

@@ -2,9 +2,8 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 public class Stg1to5Tests {
-	/// <summary>Plays the scene on the commands, written one after another with ';' between them.</summary>
 	static string play(string strScene, string strCommands) {
-		return Play.Scene(strScene, strCommands.Split(';'));
+		return Play.Scene(strScene, new[] { strCommands });
 	}
 
 	static int count(string strOut, string strLine) {

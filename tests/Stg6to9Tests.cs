@@ -2,14 +2,6 @@ using System.Linq;
 using Xunit;
 
 public class Stg6to9Tests {
-	static string[] cmd(params string[] strArr) {
-		return strArr.SelectMany(s => s.Split(';')).ToArray();
-	}
-
-	static string play(string strScene, string[] strArrCommand, params string[] strArrPrefs) {
-		return Play.Scene(strScene, strArrCommand, strArrPrefs).Replace("\r", "");
-	}
-
 	// Stg6: item11 → item13 → 5円(item12) → ねじ(item10), オハギ(item9) to Kuro/Shiro, up to the question 私は……
 	const string STG6TOQUESTION = "tap;tap;click Emakakesyo;send openFooterMenu Search;send setBgCollider Emakakejyo_Syokudai;click batu;tap;"
 		+ "click Massya;tap;send openFooterMenu Search;send setBgCollider Massya_Ohagi;click batu;tap;"
@@ -25,7 +17,7 @@ public class Stg6to9Tests {
 
 	[Fact]
 	public void Stg6PlaysEyeGimmickToResult() {
-		string strOut = play("Stg6", cmd(STG6TOQUESTION, "click Ans4;tap;click Ans4;tap;tap;click batu;send closeFooterMenu File;"
+		string strOut = Play.Scene("Stg6", Play.Commands(STG6TOQUESTION, "click Ans4;tap;click Ans4;tap;tap;click batu;send closeFooterMenu File;"
 			+ "click Sandou;send openFooterMenu Search;send setBgCollider KomainuHidari;send openFooterMenu File;"
 			+ "click item14icon(Clone);send setBgCollider Un_Me;tap;click item10icon(Clone);send setBgCollider Un_Me;tap",
 			string.Concat("00010110".Select(c => c == '0' ? "send setBgCollider Un_Hidarime;" : "send setBgCollider Un_Migime;")) + "tap;tap;tap"));
@@ -39,7 +31,7 @@ public class Stg6to9Tests {
 
 	[Fact]
 	public void Stg6AnswerGoesToEnding1() {
-		string strOut = play("Stg6", cmd(STG6TOQUESTION, "click Ans3"));
+		string strOut = Play.Scene("Stg6", Play.Commands(STG6TOQUESTION, "click Ans3"));
 		Assert.Contains("[Talk] Stg6 548\n[Talk] 私は……", strOut);
 		Assert.Contains("[end] Load -> ED1", strOut);
 		Assert.Equal("100000000000", Play.Pref("EndingFlg"));
@@ -49,7 +41,7 @@ public class Stg6to9Tests {
 	public void Stg7PlaysOmikujiCardAndQuestionToResult() {
 		// the first draw of seed 14 is the winning lot (talk 417, card_kuro 2)
 		UnityEngine.Random.InitState(14);
-		string strOut = play("Stg7", cmd("tap;tap;send setCharaTap 40;click Talk3;tap;click Ans4;tap;"
+		string strOut = Play.Scene("Stg7", Play.Commands("tap;tap;send setCharaTap 40;click Talk3;tap;click Ans4;tap;"
 			+ "click Haidennai;send ctrlGetCard card_kuro 1;tap;"
 			+ "click Emakakesyo;send openFooterMenu Search;send setBgCollider Emakakejyo_ZmOmikuji;send setBgCollider bg_emakakejyo_zmOmikuji;tap;tap;tap;tap;click ZmBgCancel;"
 			+ "click Roumon;send openFooterMenu Search;send setBgCollider stg7Ans;tap;tap;click batu;"
@@ -67,7 +59,7 @@ public class Stg6to9Tests {
 
 	[Fact]
 	public void Stg8PlaysDialLockAndBellsToResult() {
-		string strOut = play("Stg8", cmd("tap;send openFooterMenu Search;send setBgCollider ZmTansu",
+		string strOut = Play.Scene("Stg8", Play.Commands("tap;send openFooterMenu Search;send setBgCollider ZmTansu",
 			string.Join(";", Enumerable.Repeat("send setDaiyaruNum 1", 9).Concat(Enumerable.Repeat("send setDaiyaruNum 2", 5)).Concat(Enumerable.Repeat("send setDaiyaruNum 3", 9))),
 			"send setBgCollider Tanken;click batu;tap;click ZmBgCancel;click Massya;send ctrlGetCard card_siro 1;tap;"
 			+ "click Haidenmae;send setCharaTap 03;click Talk1;tap;click Ans3;tap;send setCharaTap 03;click Talk2;tap;click Ans4;tap;"
@@ -89,7 +81,7 @@ public class Stg6to9Tests {
 
 	[Fact]
 	public void Stg9PlaysRightNameToResult() {
-		string strOut = play("Stg9", cmd(STG9RIGHTNAME, "tap;tap;tap;tap;tap;click Ans3;tap;tap;tap;tap"), "Stg1Voice", "1", "soredemoSiritai", "1");
+		string strOut = Play.Scene("Stg9", Play.Commands(STG9RIGHTNAME, "tap;tap;tap;tap;tap;click Ans3;tap;tap;tap;tap"), "Stg1Voice", "1", "soredemoSiritai", "1");
 		Assert.Contains("[Talk] Stg9 27 佐原 真依", strOut);
 		Assert.Contains("[Talk] Stg9 100\n[Talk] Stg9 140\n[Talk] Stg9 147\n[Talk] Stg9 171", strOut);
 		Assert.Contains("[end] Load -> Result", strOut);
@@ -98,7 +90,7 @@ public class Stg6to9Tests {
 	[Fact]
 	public void Stg9PlaysWrongNameToEnding2() {
 		// 相良 麻依, no; 早良 麻依, yes
-		string strOut = play("Stg9", cmd("tap;tap;click Ans1;tap;click Ans1;tap;click Ans4;tap;click Ans3;tap;click Ans1;tap;click Ans3;tap;tap"));
+		string strOut = Play.Scene("Stg9", Play.Commands("tap;tap;click Ans1;tap;click Ans1;tap;click Ans4;tap;click Ans3;tap;click Ans1;tap;click Ans3;tap;tap"));
 		Assert.Contains("[Talk] Stg9 37\n[Talk] 苗字は………", strOut);
 		Assert.Contains("[Talk] Stg9 27 早良 麻依", strOut);
 		Assert.Contains("[Talk] Stg9 61", strOut);
@@ -109,7 +101,7 @@ public class Stg6to9Tests {
 
 	[Fact]
 	public void Stg9PlaysTalk183ToEnding3() {
-		string strOut = play("Stg9", cmd(STG9RIGHTNAME, "tap;tap;tap;tap;tap;click Ans4;tap;tap"), "Stg1Voice", "1", "soredemoSiritai", "1");
+		string strOut = Play.Scene("Stg9", Play.Commands(STG9RIGHTNAME, "tap;tap;tap;tap;tap;click Ans4;tap;tap"), "Stg1Voice", "1", "soredemoSiritai", "1");
 		Assert.Contains("[Talk] Stg9 179\n[Talk] Stg9 183", strOut);
 		Assert.Contains("[end] Load -> ED3", strOut);
 		Assert.Equal("001000000000", Play.Pref("EndingFlg"));
