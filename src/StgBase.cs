@@ -300,7 +300,7 @@ public class StgBase : MonoBehaviour {
 		loadTalkData();
 	}
 
-	protected void ctrlTalk(int iTalkNo, bool bFooterGray = true, bool bTapOn = true) {
+	protected void ctrlTalk(int iTalkNo, bool bButtonGray = true, bool bTapOn = true) {
 		bTalkingFlg = true;
 		//会話はタップを受ける（ギミックの後の全面ブロックを外す）
 		GC_GameManager.goAllNotActive.SetActive(false);
@@ -308,7 +308,7 @@ public class StgBase : MonoBehaviour {
 		bFileModeTalking = bFileMenuOpen;
 		//戦いに負けて隠した会話の窓を戻す
 		GC_GameManager.goTalkCommon.SetActive(true);
-		if (bFooterGray) {
+		if (bButtonGray) {
 			setButtonColorGray();
 		}
 		iTalkIndex = listTalkNo.IndexOf(iTalkNo);
