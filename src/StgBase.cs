@@ -602,7 +602,7 @@ public class StgBase : MonoBehaviour {
 	protected void moveView(string[] strArrArgs) {
 		int iBg = int.Parse(strArrArgs[0]);
 		GameObject goPlace = getPlaceObj()[System.Array.IndexOf(PLACEBG, iBg)];
-		if (bMoveInPossible || bTalkingFlg || !listGoMovePossiblePlace.Contains(goPlace)) {
+		if (bMoveInPossible || bMoveGray || bTalkingFlg || !listGoMovePossiblePlace.Contains(goPlace)) {
 			return;
 		}
 		StartCoroutine(scMoveView(iBg));
