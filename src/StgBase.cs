@@ -162,12 +162,7 @@ public class StgBase : MonoBehaviour {
 
 	/// <summary>iNowBgの背景を作り直す</summary>
 	protected void setObjBg() {
-		MethodInfo miBase = GetType().GetMethod("setObjBaseBg" + iNowBg, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-		if (miBase != null) {
-			miBase.Invoke(this, null);
-		} else {
-			setObjBaseBg(iNowBg);
-		}
+		setObjBaseBg(iNowBg);
 		MethodInfo miOpte = GetType().GetMethod("setObjOpteBg" + iNowBg, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
 		if (miOpte != null) {
 			miOpte.Invoke(this, null);
