@@ -38,13 +38,13 @@ public static class ScenePlayer {
 		case "click":
 			click(string.Join(" ", strArrWord.Skip(1)));
 			break;
-		case "send":
+		case "send" when strArrWord.Length > 1:
 			if (!blocked()) {
 				MyLib.MyMethod.sendTarget(MyLib.MyDT.EnumBtnTarget.SceneManager, strArrWord[1], strArrWord.Skip(2).ToArray());
 			}
 			break;
-		case "wait":
-			EngineLoop.Run(float.Parse(strArrWord[1], System.Globalization.CultureInfo.InvariantCulture));
+		case "wait" when strArrWord.Length > 1 && float.TryParse(strArrWord[1], System.Globalization.CultureInfo.InvariantCulture, out float fSeconds):
+			EngineLoop.Run(fSeconds);
 			break;
 		default:
 			Console.WriteLine("[?] tap | click <name> | send <method> [arg ...] | wait <seconds>");

@@ -25,7 +25,7 @@ namespace MyLib {
 				mi = t.GetMethod(strFunc, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { typeof(string[]) }, null)
 					?? t.GetMethod(strFunc, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
 			}
-			if (mi.ReturnType == typeof(IEnumerator)) {
+			if (mi != null && mi.ReturnType == typeof(IEnumerator)) {
 				stg.StartCoroutine(strFunc, strArrArgs);
 			} else {
 				stg.gameObject.SendMessage(strFunc, strArrArgs);
