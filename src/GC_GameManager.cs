@@ -55,7 +55,9 @@ public class GC_GameManager : MonoBehaviour {
 		UilPlaceNameRabel = setUiObj("PlaceName", true).AddComponent<UILabel>();
 
 		goTalkCommon = setUiObj("TalkCommon", true);
-		C_TalkObj = setUiObj("TalkWindow", false, goTalkCommon.transform).AddComponent<C_TalkObj>();
+		//無効のオブジェクトではAwakeが遅れる：有効なうちに付けてから隠す
+		C_TalkObj = setUiObj("TalkWindow", true, goTalkCommon.transform).AddComponent<C_TalkObj>();
+		C_TalkObj.goParrent.SetActive(false);
 		uilFullLabel = setUiObj("FullLabel", false, goTalkCommon.transform).AddComponent<UILabel>();
 	}
 }
