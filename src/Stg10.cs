@@ -135,7 +135,7 @@ public class Stg10 : StgBase
         string value2 = PlayerPrefs.GetString("GalleryCard2Flg");
         if (value.Substring(8, 1) == "1" && value2.Substring(8, 1) == "0" && this.bEndingComp)
         {
-            if (AppManager.instance.iHour >= 23 || AppManager.instance.iHour == 1)
+            if (AppManager.instance.iHour >= 23 || AppManager.instance.iHour <= 1)
             {
                 this.goBg.transform.FindChild("CardSyuji2").gameObject.SetActive(true);
             }
