@@ -391,8 +391,8 @@ public class Stg3 : StgBase
             case "item4":
                 if(strSelectItemName == "item5"){
                     AudioManager.instance._Play("get");
-                    Destroy(GameObject.Find("item1icon(Clone)"));
-                    Destroy(GameObject.Find("item2icon(Clone)"));
+                    Destroy(GameObject.Find("item4icon(Clone)"));
+                    Destroy(GameObject.Find("item5icon(Clone)"));
                     Destroy(GameObject.Find("ZmItem_item4(Clone)"));
                     listStrItem.Remove("item4");
                     listStrItem.Remove("item5");

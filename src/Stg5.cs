@@ -190,8 +190,8 @@ public class Stg5 : StgBase
 
 			if (strSelectItemName == "item5") {
 				AudioManager.instance._Play ("get");
-				Destroy (GameObject.Find ("item1icon(Clone)"));
-				Destroy (GameObject.Find ("item2icon(Clone)"));
+				Destroy (GameObject.Find ("item4icon(Clone)"));
+				Destroy (GameObject.Find ("item5icon(Clone)"));
 				Destroy (GameObject.Find ("ZmItem_item4(Clone)"));
 				listStrItem.Remove ("item4");
 				listStrItem.Remove ("item5");

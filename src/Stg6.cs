@@ -848,8 +848,8 @@ public class Stg6 : StgBase
                 {
                     AudioManager.instance._Play("get");
 
-                    Destroy(GameObject.Find("item1icon(Clone)"));
-                    Destroy(GameObject.Find("item2icon(Clone)"));
+                    Destroy(GameObject.Find("item4icon(Clone)"));
+                    Destroy(GameObject.Find("item5icon(Clone)"));
 
                     Destroy(GameObject.Find("ZmItem_item4(Clone)"));
 
