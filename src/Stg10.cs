@@ -52,8 +52,8 @@ public class Stg10 : StgBase
         this.iNowBg = 1;
         this.listStrItem.Add("item30");
         this.listStrItem.Add("item17");
-        string text = PlayerPrefs.GetString("EndingFlg");
-        if (text.Substring(6, 1) == "1" && text.Substring(5, 1) == "1" && text.Substring(4, 1) == "1" && text.Substring(2, 1) == "1")
+        string strEndingFlg = PlayerPrefs.GetString("EndingFlg");
+        if (strEndingFlg.Substring(6, 1) == "1" && strEndingFlg.Substring(5, 1) == "1" && strEndingFlg.Substring(4, 1) == "1" && strEndingFlg.Substring(2, 1) == "1")
         {
             this.bED3567Comp = true;
         }
@@ -131,9 +131,9 @@ public class Stg10 : StgBase
                 this.goBg.transform.FindChild("SekizouKey").gameObject.SetActive(true);
             }
         }
-        string value = PlayerPrefs.GetString("GalleryCard1Flg");
-        string value2 = PlayerPrefs.GetString("GalleryCard2Flg");
-        if (value.Substring(8, 1) == "1" && value2.Substring(8, 1) == "0" && this.bEndingComp)
+        string strChkCard1 = PlayerPrefs.GetString("GalleryCard1Flg");
+        string strChkCard2 = PlayerPrefs.GetString("GalleryCard2Flg");
+        if (strChkCard1.Substring(8, 1) == "1" && strChkCard2.Substring(8, 1) == "0" && this.bEndingComp)
         {
             if (AppManager.instance.iHour >= 23 || AppManager.instance.iHour <= 1)
             {
@@ -173,9 +173,9 @@ public class Stg10 : StgBase
         {
             this.goBg.transform.FindChild("Karasu").gameObject.SetActive(true);
         }
-        string value = PlayerPrefs.GetString("GalleryCard1Flg");
-        string value2 = PlayerPrefs.GetString("GalleryCard2Flg");
-        if (value.Substring(8, 1) == "1" && value2.Substring(8, 1) == "0" && this.bEndingComp)
+        string strChkCard1 = PlayerPrefs.GetString("GalleryCard1Flg");
+        string strChkCard2 = PlayerPrefs.GetString("GalleryCard2Flg");
+        if (strChkCard1.Substring(8, 1) == "1" && strChkCard2.Substring(8, 1) == "0" && this.bEndingComp)
         {
             this.goBg.transform.FindChild("EmaHint").gameObject.SetActive(true);
         }
@@ -326,7 +326,7 @@ public class Stg10 : StgBase
         GC_GameManager.goTap.GetComponent<UISprite>().depth = 100;
         this.setObjBaseBg2();
         this.setObjOpteBg2();
-        this.goBg.transform.FindChild("haikei1").gameObject.GetComponent<UISprite>().color = new Color32(253, 177, 177, byte.MaxValue);
+        this.goBg.transform.FindChild("haikei1").gameObject.GetComponent<UISprite>().color = new Color32(253, 177, 177, 255);
         this.resetBlackScreenText();
         yield return new WaitForSeconds(4f);
         this.ctrlTalk(1, true, true);
@@ -336,8 +336,7 @@ public class Stg10 : StgBase
     protected override void setEndTalkOption(string[] strArrArg)
     {
         base.StartCoroutine("scAutoFadeMoveTalk", strArrArg);
-        string key = strArrArg[0].ToString();
-        switch (key)
+        switch (strArrArg[0].ToString())
         {
             case "4":
                 this.setCharaAllProcess("05");
@@ -633,8 +632,7 @@ public class Stg10 : StgBase
         {
             return;
         }
-        string key = strArrArgs[0].ToString();
-        switch (key)
+        switch (strArrArgs[0].ToString())
         {
             case "ToriiKarasu":
                 AudioManager.instance._Play("button");
@@ -839,9 +837,9 @@ public class Stg10 : StgBase
             case "Emakakejyo_ZmEma":
                 AudioManager.instance._Play("button");
                 {
-                    string value = PlayerPrefs.GetString("GalleryCard1Flg");
-                    string value2 = PlayerPrefs.GetString("GalleryCard2Flg");
-                    if (value.Substring(8, 1) == "1" && value2.Substring(8, 1) == "0" && this.bEndingComp)
+                    string strChkCard1 = PlayerPrefs.GetString("GalleryCard1Flg");
+                    string strChkCard2 = PlayerPrefs.GetString("GalleryCard2Flg");
+                    if (strChkCard1.Substring(8, 1) == "1" && strChkCard2.Substring(8, 1) == "0" && this.bEndingComp)
                     {
                         this.setBgZm("bg_emakakejyo_zmEmaHint");
                         this.goZmBg.GetComponent<UISprite>().spriteName = "bg_ema_zmema_hint";
@@ -1031,8 +1029,8 @@ public class Stg10 : StgBase
                 }
                 if (this.strSelectItemName == "item31")
                 {
-                    string value3 = PlayerPrefs.GetString("GalleryCard1Flg");
-                    if (this.bEndingComp && value3.Substring(6, 1) == "1")
+                    string strChkCard1 = PlayerPrefs.GetString("GalleryCard1Flg");
+                    if (this.bEndingComp && strChkCard1.Substring(6, 1) == "1")
                     {
                         this.ctrlGetCard(new string[]
                         {
@@ -1056,9 +1054,9 @@ public class Stg10 : StgBase
             case "ZmIke":
                 this.setBgZm("bg_higannoniwa_zmike");
                 {
-                    string value = PlayerPrefs.GetString("GalleryCard1Flg");
-                    string value4 = PlayerPrefs.GetString("GalleryCard2Flg");
-                    if (value.Substring(1, 1) == "1" && value4.Substring(1, 1) == "0" && this.bEndingComp)
+                    string strChkCard1 = PlayerPrefs.GetString("GalleryCard1Flg");
+                    string strChkCard2 = PlayerPrefs.GetString("GalleryCard2Flg");
+                    if (strChkCard1.Substring(1, 1) == "1" && strChkCard2.Substring(1, 1) == "0" && this.bEndingComp)
                     {
                         this.startImigoCardCount();
                     }
@@ -1081,9 +1079,9 @@ public class Stg10 : StgBase
             case "bg_higannoniwa_zmike":
                 AudioManager.instance._Play("button");
                 {
-                    string value = PlayerPrefs.GetString("GalleryCard1Flg");
-                    string value5 = PlayerPrefs.GetString("GalleryCard2Flg");
-                    if (value.Substring(1, 1) == "1" && value5.Substring(1, 1) == "0" && this.bEndingComp)
+                    string strChkCard1 = PlayerPrefs.GetString("GalleryCard1Flg");
+                    string strChkCard2 = PlayerPrefs.GetString("GalleryCard2Flg");
+                    if (strChkCard1.Substring(1, 1) == "1" && strChkCard2.Substring(1, 1) == "0" && this.bEndingComp)
                     {
                         this.ctrlTalk(452, true, true);
                     }
@@ -1255,8 +1253,7 @@ public class Stg10 : StgBase
 
     private void setItemWrongTalk(string strCharaNum)
     {
-        string key = strCharaNum;
-        switch (key)
+        switch (strCharaNum)
         {
             case "03":
                 this.ctrlTalk(1087, true, true);
@@ -1587,8 +1584,7 @@ public class Stg10 : StgBase
 
     protected override void destroyZmItemTalkOpt(string[] strArrArgs)
     {
-        string key = strArrArgs[0].ToString();
-        switch (key)
+        switch (strArrArgs[0].ToString())
         {
             case "item18":
                 this.ctrlTalk(1113, true, true);
@@ -1677,16 +1673,16 @@ public class Stg10 : StgBase
         this.goTalkMenu = null;
         GC_GameManager.goFooter.SetActive(true);
         AudioManager.instance._Play("button");
-        string text = strArrArgs[0].ToString();
-        if (text != null)
+        string strSelect = strArrArgs[0].ToString();
+        if (strSelect != null)
         {
-            if (!(text == "1"))
+            if (!(strSelect == "1"))
             {
-                if (!(text == "2"))
+                if (!(strSelect == "2"))
                 {
-                    if (!(text == "3"))
+                    if (!(strSelect == "3"))
                     {
-                        if (text == "4")
+                        if (strSelect == "4")
                         {
                             if (strArrArgs[1].ToString() == "03")
                             {
@@ -1791,8 +1787,7 @@ public class Stg10 : StgBase
         UnityEngine.Object.Destroy(this.goQuestionMenu);
         this.goQuestionMenu = null;
         GC_GameManager.C_TalkObj.goParrent.SetActive(false);
-        string text = GC_GameManager.uilFullLabel.text;
-        if (text != null && text == "私は……")
+        if (GC_GameManager.uilFullLabel.text == "私は……")
         {
             if (strArrArgs[0].ToString() == "3")
             {
@@ -1810,14 +1805,14 @@ public class Stg10 : StgBase
     public void setDaiyaruNum(string[] strArrArgs)
     {
         AudioManager.instance._Play("safebutton");
-        string text = strArrArgs[0].ToString();
-        if (text != null)
+        string strDial = strArrArgs[0].ToString();
+        if (strDial != null)
         {
-            if (!(text == "3"))
+            if (!(strDial == "3"))
             {
-                if (!(text == "2"))
+                if (!(strDial == "2"))
                 {
-                    if (text == "1")
+                    if (strDial == "1")
                     {
                         this.iDaiyaruCounterOne++;
                         if (this.iDaiyaruCounterOne == 10)
@@ -1886,8 +1881,7 @@ public class Stg10 : StgBase
 
     protected override void setNextTalkOpt(string[] iTalkNo)
     {
-        string text = iTalkNo[0].ToString();
-        switch (text)
+        switch (iTalkNo[0].ToString())
         {
             case "359":
                 this.setBottomObj("Common/FadeOutWhiteDepthLow", ref this.goWhiteFade);
@@ -1896,7 +1890,7 @@ public class Stg10 : StgBase
                 this.goBg.transform.FindChild("haikei1").gameObject.GetComponent<TweenColor>().enabled = true;
                 return;
             case "923":
-                this.goBg.transform.FindChild("haikei1").gameObject.GetComponent<UISprite>().color = new Color32(0, 0, 0, byte.MaxValue);
+                this.goBg.transform.FindChild("haikei1").gameObject.GetComponent<UISprite>().color = new Color32(0, 0, 0, 255);
                 return;
             case "1058":
                 this.setBottomObj("Common/FadeOutDepthLow");
@@ -1949,10 +1943,10 @@ public class Stg10 : StgBase
         {
             return;
         }
-        string a = strArrArgs[0].ToString();
-        if (a != null)
+        string strZmItemName = strArrArgs[0].ToString();
+        if (strZmItemName != null)
         {
-            if (!(a == "item30"))
+            if (!(strZmItemName == "item30"))
             {
                 return;
             }
@@ -1980,9 +1974,9 @@ public class Stg10 : StgBase
     {
         AudioManager.instance._Play("start");
         string eventName = "Gallery_GetCard_Relese";
-        Dictionary<string, object> dictionary = new Dictionary<string, object>();
-        dictionary.Add(strTargetCardItem[0], strTargetCardItem[1]);
-        Analytics.CustomEvent(eventName, dictionary);
+        Dictionary<string, object> eventParam = new Dictionary<string, object>();
+        eventParam.Add(strTargetCardItem[0], strTargetCardItem[1]);
+        Analytics.CustomEvent(eventName, eventParam);
         switch (strTargetCardItem[0])
         {
             case "card_imigo":
