@@ -207,14 +207,14 @@ public class Stg13 : StgBase
 	private IEnumerator scFirstHaidennaiTalk()
 	{
 		yield return new WaitForSeconds(2);
-		this.ctrlTalk(0x2E, true, true);
+		this.ctrlTalk(46, true, true);
 		yield break;
 	}
 
 	private IEnumerator scFirstHiganTalk()
 	{
 		yield return new WaitForSeconds(2);
-		this.ctrlTalk(0x115, true, true);
+		this.ctrlTalk(277, true, true);
 		yield break;
 	}
 
@@ -240,7 +240,7 @@ public class Stg13 : StgBase
 		this.GC_GameManager.goTap.GetComponent<UISprite>().depth = 100;
 		this.setObjBaseBg2();
 		this.setObjOpteBg2();
-		this.goBg.transform.FindChild("haikei1").gameObject.GetComponent<UISprite>().color = new Color32(253, 177, 177, byte.MaxValue);
+		this.goBg.transform.FindChild("haikei1").gameObject.GetComponent<UISprite>().color = new Color32(253, 177, 177, 255);
 		this.resetBlackScreenText();
 		yield return new WaitForSeconds(4);
 		this.ctrlTalk(1, true, true);
@@ -250,16 +250,16 @@ public class Stg13 : StgBase
 	protected override void setEndTalkOption(string[] strArrArg)
 	{
 		base.StartCoroutine("scAutoFadeMoveTalk", strArrArg);
-		string text = strArrArg[0].ToString();
-		if (text != null)
+		string strTalkNo = strArrArg[0].ToString();
+		if (strTalkNo != null)
 		{
-			if (!(text == "635"))
+			if (!(strTalkNo == "635"))
 			{
-				if (!(text == "680"))
+				if (!(strTalkNo == "680"))
 				{
-					if (!(text == "638"))
+					if (!(strTalkNo == "638"))
 					{
-						if (text == "824")
+						if (strTalkNo == "824")
 						{
 							base.StartCoroutine("scGoToResult");
 						}
@@ -365,7 +365,7 @@ public class Stg13 : StgBase
 			return;
 		case "bg_torii_zmhashira_hidari":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x216, true, true);
+			this.ctrlTalk(534, true, true);
 			return;
 		case "ZmMigiHasira":
 			this.setBgZm("bg_torii_zmhashira_migi");
@@ -373,7 +373,7 @@ public class Stg13 : StgBase
 			return;
 		case "bg_torii_zmhashira_migi":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x20E, true, true);
+			this.ctrlTalk(526, true, true);
 			return;
 		case "ZmKanban":
 			this.setBgZm("bg_torii_zmkanban");
@@ -384,15 +384,15 @@ public class Stg13 : StgBase
 			return;
 		case "Singaku":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x206, true, true);
+			this.ctrlTalk(518, true, true);
 			return;
 		case "yuraiCol":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x226, true, true);
+			this.ctrlTalk(550, true, true);
 			return;
 		case "annaizuCol":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x232, true, true);
+			this.ctrlTalk(562, true, true);
 			return;
 		case "KomainuHidari":
 			this.setBgZm("bg_sandou_zmun");
@@ -409,18 +409,18 @@ public class Stg13 : StgBase
 			return;
 		case "bg_sandou_zmun":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x98, true, true);
+			this.ctrlTalk(152, true, true);
 			return;
 		case "bg_sandou_zma":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x8D, true, true);
+			this.ctrlTalk(141, true, true);
 			return;
 		case "Sahou":
 			this.setBgZm("bg_tyouzuya_zmtukaikata");
 			return;
 		case "bg_tyouzuya_zmtukaikata":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x7C, true, true);
+			this.ctrlTalk(124, true, true);
 			return;
 		case "Tyouzubati":
 			if (AudioManager.instance.isPlaySound("water"))
@@ -435,29 +435,29 @@ public class Stg13 : StgBase
 			return;
 		case "TyouzubatiZm":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x6C, true, true);
+			this.ctrlTalk(108, true, true);
 			return;
 		case "Jyaguti":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x74, true, true);
+			this.ctrlTalk(116, true, true);
 			return;
 		case "TourouHidari":
 			AudioManager.instance._Play("button");
 			this.goBg.transform.FindChild("TourouHidari").gameObject.SetActive(true);
-			this.ctrlTalk(0xA9, true, true);
+			this.ctrlTalk(169, true, true);
 			return;
 		case "TourouMigi":
 			AudioManager.instance._Play("button");
 			this.goBg.transform.FindChild("TourouMigi").gameObject.SetActive(true);
-			this.ctrlTalk(0xA9, true, true);
+			this.ctrlTalk(169, true, true);
 			return;
 		case "Roumon_kabe":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0xB1, true, true);
+			this.ctrlTalk(177, true, true);
 			return;
 		case "Roumon_MonCol":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0xA1, true, true);
+			this.ctrlTalk(161, true, true);
 			return;
 		case "SuzuMigi":
 			base.StartCoroutine("scStartSuzuGimik", "migi");
@@ -478,12 +478,12 @@ public class Stg13 : StgBase
 				this.goZmBg.transform.FindChild("kagamiUse").gameObject.SetActive(true);
 				return;
 			}
-			this.ctrlTalk(0xD0, true, true);
+			this.ctrlTalk(208, true, true);
 			return;
 		}
 		case "Haidenmae_saisenbako":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0xC2, true, true);
+			this.ctrlTalk(194, true, true);
 			return;
 		case "Higanmemo1":
 			this.ctrlGetItem(new string[]
@@ -493,7 +493,7 @@ public class Stg13 : StgBase
 			return;
 		case "Massya_Torii":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0xD9, true, true);
+			this.ctrlTalk(217, true, true);
 			return;
 		case "Massya_Iwa":
 			AudioManager.instance._Play("button");
@@ -507,36 +507,36 @@ public class Stg13 : StgBase
 			{
 				AudioManager.instance._Play("button");
 				this.goZmBg.transform.FindChild("omamori").gameObject.SetActive(true);
-				this.ctrlTalk(0x96, true, true);
+				this.ctrlTalk(150, true, true);
 				return;
 			}
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x8B, true, true);
+			this.ctrlTalk(139, true, true);
 			return;
 		case "Massya_Iwa_Broken":
 			base.StartCoroutine("scMoveHigan");
 			return;
 		case "bg_massya_zmIwa":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x15F, true, true);
+			this.ctrlTalk(351, true, true);
 			return;
 		case "Emakakejyo_ZmEma":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0xE2, true, true);
+			this.ctrlTalk(226, true, true);
 			return;
 		case "Emakakejyo_ZmOmikuji":
 			this.setBgZm("bg_emakakejyo_zmOmikuji_tyuusen");
 			return;
 		case "bg_emakakejyo_zmOmikuji":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0xEB, true, true);
+			this.ctrlTalk(235, true, true);
 			return;
 		case "ZmE":
 			this.setBgZm("bg_haidennai_zme");
 			return;
 		case "bg_haidennai_zme":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0xF6, true, true);
+			this.ctrlTalk(246, true, true);
 			return;
 		case "ZmTakatuki":
 			this.setBgZm("bg_haidennai_zmtakatuki");
@@ -588,7 +588,7 @@ public class Stg13 : StgBase
 			return;
 		case "bg_hondennai_zmSekizouHidariCol":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x22, true, true);
+			this.ctrlTalk(34, true, true);
 			return;
 		case "ZmSekizouMigi":
 			this.setBgZm("bg_hondennai_zmSekizouMigi");
@@ -597,7 +597,7 @@ public class Stg13 : StgBase
 			return;
 		case "bg_hondennai_zmSekizouMigiCol":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x17, true, true);
+			this.ctrlTalk(23, true, true);
 			return;
 		case "Oonusa":
 			this.ctrlGetItem(new string[]
@@ -609,7 +609,7 @@ public class Stg13 : StgBase
 			return;
 		case "Higanbanahatake":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x139, true, true);
+			this.ctrlTalk(313, true, true);
 			return;
 		case "ZmIke":
 			this.setBgZm("bg_higannoniwa_zmike");
@@ -632,10 +632,10 @@ public class Stg13 : StgBase
 			AudioManager.instance._Play("button");
 			if (this.bArchiveItem7)
 			{
-				this.ctrlTalk(0x2F4, true, true);
+				this.ctrlTalk(756, true, true);
 				return;
 			}
-			this.ctrlTalk(0x12F, true, true);
+			this.ctrlTalk(303, true, true);
 			return;
 		case "kagami":
 			this.ctrlGetItem(new string[]
@@ -645,16 +645,16 @@ public class Stg13 : StgBase
 			return;
 		case "isi":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x14A, true, true);
+			this.ctrlTalk(330, true, true);
 			return;
 		case "Gake":
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x142, true, true);
+			this.ctrlTalk(322, true, true);
 			return;
 		case "archive_05":
 			MyLib.MyMethod.setDestroyTag("Archive");
 			AudioManager.instance._Play("button");
-			this.ctrlTalk(0x144, true, true);
+			this.ctrlTalk(324, true, true);
 			return;
 		case "CardOnTuti":
 			this.goZmBg.transform.FindChild("CardTuti").gameObject.GetComponent<TweenAlpha>().enabled = true;
@@ -713,7 +713,7 @@ public class Stg13 : StgBase
 		this.goZmBg.transform.FindChild("yotumegami").gameObject.SetActive(false);
 		this.goBg.transform.FindChild("Torii_Yogore").gameObject.SetActive(false);
 		this.GC_GameManager.goAllNotActive.SetActive(false);
-		this.ctrlTalk(0x292, true, true);
+		this.ctrlTalk(658, true, true);
 		yield break;
 	}
 
@@ -778,17 +778,17 @@ public class Stg13 : StgBase
 				{
 					if (strCharaNum == "06")
 					{
-						this.ctrlTalk(0x35A, true, true);
+						this.ctrlTalk(858, true, true);
 					}
 				}
 				else
 				{
-					this.ctrlTalk(0x340, true, true);
+					this.ctrlTalk(832, true, true);
 				}
 			}
 			else
 			{
-				this.ctrlTalk(0x350, true, true);
+				this.ctrlTalk(848, true, true);
 			}
 		}
 	}
@@ -1027,19 +1027,19 @@ public class Stg13 : StgBase
 
 	protected override void destroyZmItemTalkOpt(string[] strArrArgs)
 	{
-		string text = strArrArgs[0].ToString();
-		if (text != null)
+		string strItemName = strArrArgs[0].ToString();
+		if (strItemName != null)
 		{
-			if (!(text == "item28"))
+			if (!(strItemName == "item28"))
 			{
-				if (text == "item33")
+				if (strItemName == "item33")
 				{
-					this.ctrlTalk(0x60, true, true);
+					this.ctrlTalk(96, true, true);
 				}
 			}
 			else
 			{
-				this.ctrlTalk(0x50, true, true);
+				this.ctrlTalk(80, true, true);
 			}
 		}
 		if (this.bSearchModeTalking)
@@ -1080,40 +1080,40 @@ public class Stg13 : StgBase
 					{
 						if (strArrArgs[1].ToString() == "40")
 						{
-							this.ctrlTalk(0x36B, true, true);
+							this.ctrlTalk(875, true, true);
 							this.strImigoTalkStatus = this.setStatusChage(this.strImigoTalkStatus, 3);
 						}
 					}
 				}
 				else if (strArrArgs[1].ToString() == "40")
 				{
-					this.ctrlTalk(0x1AF, true, true);
+					this.ctrlTalk(431, true, true);
 					this.strImigoTalkStatus = this.setStatusChage(this.strImigoTalkStatus, 2);
 				}
 				else if (strArrArgs[1].ToString() == "03")
 				{
-					this.ctrlTalk(0x1DF, true, true);
+					this.ctrlTalk(479, true, true);
 					this.strTagataTalkStatus = this.setStatusChage(this.strTagataTalkStatus, 2);
 				}
 				else if (strArrArgs[1].ToString() == "06")
 				{
-					this.ctrlTalk(0x17D, true, true);
+					this.ctrlTalk(381, true, true);
 					this.strKuroSiroTalkStatus = this.setStatusChage(this.strKuroSiroTalkStatus, 2);
 				}
 			}
 			else if (strArrArgs[1].ToString() == "40")
 			{
-				this.ctrlTalk(0x18D, true, true);
+				this.ctrlTalk(397, true, true);
 				this.strImigoTalkStatus = this.setStatusChage(this.strImigoTalkStatus, 1);
 			}
 			else if (strArrArgs[1].ToString() == "03")
 			{
-				this.ctrlTalk(0x1C8, true, true);
+				this.ctrlTalk(456, true, true);
 				this.strTagataTalkStatus = this.setStatusChage(this.strTagataTalkStatus, 1);
 			}
 			else if (strArrArgs[1].ToString() == "06")
 			{
-				this.ctrlTalk(0x16C, true, true);
+				this.ctrlTalk(364, true, true);
 				this.strKuroSiroTalkStatus = this.setStatusChage(this.strKuroSiroTalkStatus, 1);
 			}
 		}
@@ -1137,14 +1137,14 @@ public class Stg13 : StgBase
 		UnityEngine.Object.Destroy(this.goQuestionMenu);
 		this.goQuestionMenu = null;
 		this.GC_GameManager.C_TalkObj.goParrent.SetActive(false);
-		string text = this.GC_GameManager.uilFullLabel.text;
-		if (text != null)
+		string strQuestion = this.GC_GameManager.uilFullLabel.text;
+		if (strQuestion != null)
 		{
-			if (!(text == "神社から出ますか？"))
+			if (!(strQuestion == "神社から出ますか？"))
 			{
-				if (!(text == "私は……"))
+				if (!(strQuestion == "私は……"))
 				{
-					if (text == "私は………")
+					if (strQuestion == "私は………")
 					{
 						if (strArrArgs[0].ToString() == "3")
 						{
@@ -1152,7 +1152,7 @@ public class Stg13 : StgBase
 							{
 								this.resetBgZm();
 							}
-							this.ctrlTalk(0x308, true, true);
+							this.ctrlTalk(776, true, true);
 						}
 						else if (strArrArgs[0].ToString() == "4")
 						{
@@ -1160,7 +1160,7 @@ public class Stg13 : StgBase
 							{
 								this.resetBgZm();
 							}
-							this.ctrlTalk(0x2FF, true, true);
+							this.ctrlTalk(767, true, true);
 						}
 					}
 				}
@@ -1179,11 +1179,11 @@ public class Stg13 : StgBase
 			}
 			else if (strArrArgs[0].ToString() == "3")
 			{
-				this.ctrlTalk(0x253, true, true);
+				this.ctrlTalk(595, true, true);
 			}
 			else if (strArrArgs[0].ToString() == "4")
 			{
-				this.ctrlTalk(0x246, true, true);
+				this.ctrlTalk(582, true, true);
 			}
 		}
 		yield break;
@@ -1255,7 +1255,7 @@ public class Stg13 : StgBase
 		this.GC_GameManager.goAllNotActive.SetActive(true);
 		AudioManager.instance._Play("keyopen");
 		yield return new WaitForSeconds(0.5f);
-		this.ctrlTalk(0x277, true, true);
+		this.ctrlTalk(631, true, true);
 		yield break;
 	}
 
@@ -1318,9 +1318,9 @@ public class Stg13 : StgBase
 	protected override void ctrlGetCard(string[] strTargetCardItem)
 	{
 		string eventName = "Gallery_GetCard";
-		Dictionary<string, object> dictionary = new Dictionary<string, object>();
-		dictionary.Add(strTargetCardItem[0], strTargetCardItem[1]);
-		global::UnityEngine.Analytics.Analytics.CustomEvent(eventName, dictionary);
+		Dictionary<string, object> eventParam = new Dictionary<string, object>();
+		eventParam.Add(strTargetCardItem[0], strTargetCardItem[1]);
+		UnityEngine.Analytics.Analytics.CustomEvent(eventName, eventParam);
 		AudioManager.instance._Play("start");
 		string strCardName = strTargetCardItem[0];
 		if (strCardName != null)
@@ -1339,7 +1339,7 @@ public class Stg13 : StgBase
 					{
 						this.bCardItem7 = true;
 						this.upDateStringPrefs("GalleryCard1Flg", 6, 9);
-						this.ctrlTalk(0x384, true, true);
+						this.ctrlTalk(900, true, true);
 						this.goZmBg.transform.FindChild("CardTuti").gameObject.SetActive(false);
 						this.goZmBg.transform.FindChild("CardMayuko1").gameObject.SetActive(false);
 					}
@@ -1361,7 +1361,7 @@ public class Stg13 : StgBase
 				{
 					this.bCardItem8 = true;
 					this.upDateStringPrefs("GalleryCard1Flg", 7, 9);
-					this.ctrlTalk(0x38F, true, true);
+					this.ctrlTalk(911, true, true);
 					this.goZmBg.transform.FindChild("kagamiUse").gameObject.SetActive(false);
 				}
 				if (this.GC_GameManager.goOverRay.activeSelf)
