@@ -94,8 +94,8 @@ public class Stg7 : StgBase {
         }
 
         //Getしてないカード表示
-        string sRes = PlayerPrefs.GetString("GalleryCard1Flg");
-        if (!bCardItem4 && (sRes.Substring(3, 1) == "0")) {
+        string strChkCard1 = PlayerPrefs.GetString("GalleryCard1Flg");
+        if (!bCardItem4 && (strChkCard1.Substring(3, 1) == "0")) {
             goBg.transform.FindChild("CardKuro1").gameObject.SetActive(true);
         }
     }
@@ -202,8 +202,7 @@ public class Stg7 : StgBase {
     }
 
     private IEnumerator scFirstAction() {
-        YieldInstruction inst = new WaitForSeconds(4f);
-        yield return inst;
+        yield return new WaitForSeconds(4f);
         ctrlTalk(1, true, true);
     }
 
@@ -211,8 +210,7 @@ public class Stg7 : StgBase {
     public IEnumerator scStartStg() {
         AudioManager.instance._Play("button");
         setBottomObj("Common/FadeInOut4");
-        YieldInstruction inst = new WaitForSeconds(4f);
-        yield return inst;
+        yield return new WaitForSeconds(4f);
         //初期色々読んでボックススタート
         GC_GameManager.goTap.GetComponent<UISprite>().depth = 100;
 
@@ -237,8 +235,7 @@ public class Stg7 : StgBase {
                 goZmBg.transform.FindChild("omamori").gameObject.SetActive(false);
                 break;
             case "426":
-                string[] sTmp3 = { "card_kuro", "2" };
-                ctrlGetCard(sTmp3);
+                ctrlGetCard(new string[] { "card_kuro", "2" });
                 //トーク終了時の効果
                 goZmBg.transform.FindChild("Mask").gameObject.SetActive(false);
                 break;
@@ -401,8 +398,7 @@ public class Stg7 : StgBase {
             //手拭
             case "Tenugui":
                 AudioManager.instance._Play("button");
-                string[] sTmp2 = { "item16" };
-                ctrlGetItem(sTmp2);
+                ctrlGetItem(new string[] { "item16" });
                 break;
             case "TourouHidari":
                 AudioManager.instance._Play("button");
@@ -448,8 +444,7 @@ public class Stg7 : StgBase {
             //5円入手
             case "goen":
                 AudioManager.instance._Play("button");
-                string[] stmp3 = { "item12" };
-                ctrlGetItem(stmp3);
+                ctrlGetItem(new string[] { "item12" });
                 listStrItem.Remove("item13");
                 Destroy(GameObject.Find("item13icon(Clone)"));
                 break;
@@ -477,8 +472,7 @@ public class Stg7 : StgBase {
                 ctrlTalk(359, true, true);
                 break;
             case "Massya_Ohagi":
-                string[] sTmp4 = { "item9" };
-                ctrlGetItem(sTmp4);
+                ctrlGetItem(new string[] { "item9" });
                 break;
             case "bg_massya_zmIwa":
                 AudioManager.instance._Play("button");
@@ -491,8 +485,7 @@ public class Stg7 : StgBase {
                 if (strSelectItemName == "item11") {
                     listStrItem.Remove("item11");
                     Destroy(GameObject.Find("item11icon(Clone)"));
-                    string[] sTmp = { "item13" };
-                    ctrlGetItem(sTmp);
+                    ctrlGetItem(new string[] { "item13" });
                 } else {
                     ctrlTalk(118, true, true);
                 }
@@ -510,9 +503,9 @@ public class Stg7 : StgBase {
                 break;
             case "bg_emakakejyo_zmOmikuji":
                 AudioManager.instance._Play("button");
-                string sRes = PlayerPrefs.GetString("GalleryCard1Flg");
-                string sRes2 = PlayerPrefs.GetString("GalleryCard2Flg");
-                if (sRes.Substring(3, 1) == "1" && sRes2.Substring(3, 1) == "0" && bEndingComp) {
+                string strChkCard1 = PlayerPrefs.GetString("GalleryCard1Flg");
+                string strChkCard2 = PlayerPrefs.GetString("GalleryCard2Flg");
+                if (strChkCard1.Substring(3, 1) == "1" && strChkCard2.Substring(3, 1) == "0" && bEndingComp) {
                     ctrlTalk(414, true, true);
                 } else {
                     ctrlTalk(403, true, true);
@@ -520,8 +513,7 @@ public class Stg7 : StgBase {
                 break;
             //燭台
             case "Emakakejyo_Syokudai":
-                string[] sTmp5 = { "item11" };
-                ctrlGetItem(sTmp5);
+                ctrlGetItem(new string[] { "item11" });
                 break;
             case "Emakakejyo_neji":
                 break;
@@ -877,10 +869,10 @@ public class Stg7 : StgBase {
 
 
     protected override void ctrlGetCard(string[] strTargetCardItem) {
-        string sGalleryEventName = "Gallery_GetCard_Relese";
-        Dictionary<string, object> sDicCardStatusInfo = new Dictionary<string, object>();
-        sDicCardStatusInfo.Add(strTargetCardItem[0], strTargetCardItem[1]);
-        Analytics.CustomEvent(sGalleryEventName, sDicCardStatusInfo);
+        string eventName = "Gallery_GetCard_Relese";
+        Dictionary<string, object> eventParam = new Dictionary<string, object>();
+        eventParam.Add(strTargetCardItem[0], strTargetCardItem[1]);
+        Analytics.CustomEvent(eventName, eventParam);
 
         AudioManager.instance._Play("start");
         switch (strTargetCardItem[0]) {
