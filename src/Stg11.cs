@@ -26,8 +26,8 @@ public class Stg11 : StgBase {
 		if (PlayerPrefs.GetString("IwaBroken") == "1") {
 			this.bStg10IwaBroken = true;
 		}
-		string strTmp = PlayerPrefs.GetString("EndingFlg");
-		if (strTmp.Substring(5, 1) == "1" && strTmp.Substring(2, 1) == "1") {
+		string strEndingFlg = PlayerPrefs.GetString("EndingFlg");
+		if (strEndingFlg.Substring(5, 1) == "1" && strEndingFlg.Substring(2, 1) == "1") {
 			this.bED36Comp = true;
 		}
 		this.iNowBg = 1;
@@ -1077,9 +1077,9 @@ public class Stg11 : StgBase {
 	
 	protected override void ctrlGetCard (string[] strTargetCardItem) {
 		string strAnalytics = "Gallery_GetCard";
-		Dictionary<string, object> dictionary = new Dictionary<string, object>();
-		dictionary.Add(strTargetCardItem[0], strTargetCardItem[1]);
-		Analytics.CustomEvent(strAnalytics, dictionary);
+		Dictionary<string, object> eventParam = new Dictionary<string, object>();
+		eventParam.Add(strTargetCardItem[0], strTargetCardItem[1]);
+		Analytics.CustomEvent(strAnalytics, eventParam);
 		AudioManager.instance._Play("start");
 		switch (strTargetCardItem[0]) {
 		case "card_syuji":

@@ -586,10 +586,10 @@ public class Stg14 : StgBase {
     }
 
     protected override void ctrlGetCard(string[] strTargetCardItem){
-        string strCardName = "Gallery_GetCard";
-        Dictionary<string, object> dicTmp = new Dictionary<string, object>();
-        dicTmp.Add(strTargetCardItem[0], strTargetCardItem[1]);
-        Analytics.CustomEvent(strCardName, dicTmp);
+        string eventName = "Gallery_GetCard";
+        Dictionary<string, object> eventParam = new Dictionary<string, object>();
+        eventParam.Add(strTargetCardItem[0], strTargetCardItem[1]);
+        Analytics.CustomEvent(eventName, eventParam);
 
         AudioManager.instance._Play("start");
         switch (strTargetCardItem[0]){

@@ -75,8 +75,8 @@ public class Stg2 : StgBase {
     protected override void setObjOpteBg10()
     {
         setCharaAllProcess("40");
-        string strTmp = PlayerPrefs.GetString("GalleryCard1Flg");
-        if (!bCardItem1 && strTmp.Substring(0, 1) == "0")
+        string strChkCard1 = PlayerPrefs.GetString("GalleryCard1Flg");
+        if (!bCardItem1 && strChkCard1.Substring(0, 1) == "0")
         {
             goBg.transform.FindChild("CardMai1").gameObject.SetActive(true);
         }
@@ -264,8 +264,8 @@ public class Stg2 : StgBase {
             case "KomainuHidari":
                 setBgZm("bg_sandou_zmun");
 
-                string strTmp = PlayerPrefs.GetString("GalleryCard1Flg");
-                if (strTmp.Substring(0, 1) == "1"
+                string strChkCard1 = PlayerPrefs.GetString("GalleryCard1Flg");
+                if (strChkCard1.Substring(0, 1) == "1"
                     && bEndingComp)
                 {
                     goZmBg.transform.FindChild("hint").gameObject.SetActive(true);
@@ -776,9 +776,9 @@ public class Stg2 : StgBase {
     {
         AudioManager.instance._Play("start");
         string eventName = "Gallery_GetCard";
-        Dictionary<string, object> targetCard = new Dictionary<string, object>()
+        Dictionary<string, object> eventParam = new Dictionary<string, object>()
             {{ strTargetCardItem[0], strTargetCardItem[1] }};
-        Analytics.CustomEvent(eventName, targetCard);
+        Analytics.CustomEvent(eventName, eventParam);
 
         switch (strTargetCardItem[0])
         {

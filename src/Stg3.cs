@@ -567,10 +567,10 @@ public class Stg3 : StgBase
 
     protected override void ctrlGetCard (string[] strTargetCardItem){
         string strEventString = "Gallery_GetCard";
-        var data = new Dictionary<string,object>(){
+        var eventParam = new Dictionary<string,object>(){
             {strTargetCardItem[0],strTargetCardItem[1]}
         };
-        Analytics.CustomEvent(strEventString,data);
+        Analytics.CustomEvent(strEventString,eventParam);
         AudioManager.instance._Play("start");
         switch(strTargetCardItem[0]){
             case "card_imigo":

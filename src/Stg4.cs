@@ -51,7 +51,7 @@ public class Stg4 : StgBase
 		}
 
 
-		string strGalleryCard1Flg = (string)PlayerPrefs.GetString("GalleryCard1Flg");
+		string strGalleryCard1Flg = PlayerPrefs.GetString("GalleryCard1Flg");
 		
 		// カード表示
 		if (!bCardItem6 && strGalleryCard1Flg.Substring (5, 1) == "0") {
@@ -89,7 +89,7 @@ public class Stg4 : StgBase
 		case "123":
 
 			bArchiveItem1 = true;
-			string strArchive = (string)PlayerPrefs.GetString("ArchiveItem");
+			string strArchive = PlayerPrefs.GetString("ArchiveItem");
 			if(strArchive.Substring(0,1) == "0"){
 				ctrlGetArchive(new string[]{"archive_01"});
 			}else{
@@ -98,8 +98,8 @@ public class Stg4 : StgBase
 			break;
 
 		case "188":
-			string strGalleryCardFlg1 = (string)PlayerPrefs.GetString("GalleryCard1Flg");
-			string strGalleryCardFlg2 = (string)PlayerPrefs.GetString("GalleryCard2Flg");
+			string strGalleryCardFlg1 = PlayerPrefs.GetString("GalleryCard1Flg");
+			string strGalleryCardFlg2 = PlayerPrefs.GetString("GalleryCard2Flg");
 				if(strGalleryCardFlg1.Substring(5,1) == "1" && strGalleryCardFlg2.Substring(5,1) == "0" && bEndingComp){
 					ctrlGetCard(new string[]{"card_makoto","2"});
 				}
@@ -226,7 +226,7 @@ public class Stg4 : StgBase
 	}
 
 	void setChara07Talk(){
-		string strGalleryCard1Flg = (string)PlayerPrefs.GetString("GalleryCard1Flg");
+		string strGalleryCard1Flg = PlayerPrefs.GetString("GalleryCard1Flg");
 		if (strGalleryCard1Flg.Substring(5,1) == "1" && bEndingComp) {
 			if(iChara07TalkCounter < 11){
 				iChara07TalkCounter ++ ;
@@ -299,10 +299,10 @@ public class Stg4 : StgBase
 	protected override void ctrlGetCard (string[] strTargetCardItem){
 
 		// 追加情報
-		string cardID = "Gallery_GetCard";
-		Dictionary<string, object> dict = new Dictionary<string, object> ();
-		dict.Add(strTargetCardItem[0],strTargetCardItem[1]);
-		UnityEngine.Analytics.Analytics.CustomEvent (cardID, dict);
+		string eventName = "Gallery_GetCard";
+		Dictionary<string, object> eventParam = new Dictionary<string, object> ();
+		eventParam.Add(strTargetCardItem[0],strTargetCardItem[1]);
+		UnityEngine.Analytics.Analytics.CustomEvent (eventName, eventParam);
 
 		AudioManager.instance._Play ("start");
 		switch (strTargetCardItem[0]) {
