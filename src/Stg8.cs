@@ -990,9 +990,9 @@ public class Stg8 : StgBase
                 goTmp.transform.FindChild("uilTalk").gameObject.GetComponent<UILabel>().text = "クロとシロ";
                 goTmp2.transform.FindChild("uilTalk").gameObject.GetComponent<UILabel>().text = "神社に咲く彼岸花";
                 goTmp3.transform.FindChild("uilTalk").gameObject.GetComponent<UILabel>().text = "水子供養";
-                MyLib.MyMethod.setBm(ref goTmp, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("1"), strCharaName });
-                MyLib.MyMethod.setBm(ref goTmp2, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("2"), strCharaName });
-                MyLib.MyMethod.setBm(ref goTmp3, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("3"), strCharaName });
+                MyLib.MyMethod.setBm(ref goTmp, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "1", strCharaName });
+                MyLib.MyMethod.setBm(ref goTmp2, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "2", strCharaName });
+                MyLib.MyMethod.setBm(ref goTmp3, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "3", strCharaName });
                 break;
 
             case "03":
@@ -1003,14 +1003,14 @@ public class Stg8 : StgBase
                 goTalkMenu.transform.FindChild("Talk2").gameObject.SetActive(true);
                 goTmp.transform.FindChild("uilTalk").gameObject.GetComponent<UILabel>().text = "手に持っている本について";
                 goTmp2.transform.FindChild("uilTalk").gameObject.GetComponent<UILabel>().text = "お参り";
-                MyLib.MyMethod.setBm(ref goTmp, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("1"), strCharaName });
-                MyLib.MyMethod.setBm(ref goTmp2, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("2"), strCharaName });
+                MyLib.MyMethod.setBm(ref goTmp, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "1", strCharaName });
+                MyLib.MyMethod.setBm(ref goTmp2, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "2", strCharaName });
                 if (bHandBookAns == true)
                 {
                     goTmp3 = goTalkMenu.transform.FindChild("Talk3").gameObject;
                     goTalkMenu.transform.FindChild("Talk3").gameObject.SetActive(true);
                     goTmp3.transform.FindChild("uilTalk").gameObject.GetComponent<UILabel>().text = "相良家について";
-                    MyLib.MyMethod.setBm(ref goTmp3, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("3"), strCharaName });
+                    MyLib.MyMethod.setBm(ref goTmp3, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "3", strCharaName });
                 }
                 break;
 
@@ -1022,8 +1022,8 @@ public class Stg8 : StgBase
                 goTalkMenu.transform.FindChild("Talk2").gameObject.SetActive(true);
                 goTmp.transform.FindChild("uilTalk").gameObject.GetComponent<UILabel>().text = "本堂で";
                 goTmp2.transform.FindChild("uilTalk").gameObject.GetComponent<UILabel>().text = "お面について";
-                MyLib.MyMethod.setBm(ref goTmp, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("1"), strCharaName });
-                MyLib.MyMethod.setBm(ref goTmp2, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("2"), strCharaName });
+                MyLib.MyMethod.setBm(ref goTmp, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "1", strCharaName });
+                MyLib.MyMethod.setBm(ref goTmp2, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "2", strCharaName });
                 break;
 
             case "03-2":
@@ -1037,15 +1037,15 @@ public class Stg8 : StgBase
                 goTmp.transform.FindChild("uilTalk").gameObject.GetComponent<UILabel>().text = "クロシロのいたずら";
                 goTmp2.transform.FindChild("uilTalk").gameObject.GetComponent<UILabel>().text = "手に持っている本について";
                 goTmp3.transform.FindChild("uilTalk").gameObject.GetComponent<UILabel>().text = "お参り";
-                MyLib.MyMethod.setBm(ref goTmp, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("1"), strCharaName });
-                MyLib.MyMethod.setBm(ref goTmp2, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("2"), strCharaName });
-                MyLib.MyMethod.setBm(ref goTmp3, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("3"), strCharaName });
+                MyLib.MyMethod.setBm(ref goTmp, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "1", strCharaName });
+                MyLib.MyMethod.setBm(ref goTmp2, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "2", strCharaName });
+                MyLib.MyMethod.setBm(ref goTmp3, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "3", strCharaName });
                 if (bHandBookAns == true)
                 {
                     goTmp4 = goTalkMenu.transform.FindChild("Talk4").gameObject;
                     goTalkMenu.transform.FindChild("Talk4").gameObject.SetActive(true);
                     goTmp4.transform.FindChild("uilTalk").gameObject.GetComponent<UILabel>().text = "相良家について";
-                    MyLib.MyMethod.setBm(ref goTmp4, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("4"), strCharaName });                    
+                    MyLib.MyMethod.setBm(ref goTmp4, "setTalkMenuSelect", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "4", strCharaName });                    
                 }
                 break;
 
@@ -1142,12 +1142,12 @@ public class Stg8 : StgBase
         if (bSearchModeTalking == true)
         {
             goTmp2 = GC_GameManager.goSearchMenu.transform.FindChild("Reset").gameObject;
-            MyLib.MyMethod.setBm(ref goTmp2, "closeFooterMenu", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("Search"), ("SoundOn") });
+            MyLib.MyMethod.setBm(ref goTmp2, "closeFooterMenu", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "Search", "SoundOn" });
         }
         else if(bFileModeTalking == true)
         {
             goTmp2 = GC_GameManager.goFileMenu.transform.FindChild("Reset").gameObject;
-            MyLib.MyMethod.setBm(ref goTmp2, "closeFooterMenu", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { ("File"), ("SoundOn") });
+            MyLib.MyMethod.setBm(ref goTmp2, "closeFooterMenu", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[] { "File", "SoundOn" });
         }
     }
 
