@@ -10,9 +10,6 @@ public class ED11 : StgBase
     private GameObject goGrayScreen = null;
 
 
-    static Dictionary<string, int> pb;
-    static Dictionary<string, int> pc;
-
     protected override void AwakeStg()
 	{
     }

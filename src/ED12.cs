@@ -9,9 +9,6 @@ public class ED12 : StgBase {
 	private GameObject goGrayScreen;
 	private GameObject goEndingCre;
 
-	private static Dictionary<string,int> pd;
-	private static Dictionary<string,int> pe;
-
 	# region Start
 	/// <summary> 最初に読まれる </summary>
 	protected override void AwakeStg() {

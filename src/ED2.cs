@@ -12,10 +12,6 @@ public class ED2 : StgBase {
 	private GameObject goWhiteFade2;
 	private GameObject goEndingTitle;
 
-	private static Dictionary<string,int> pf;
-	private static Dictionary<string,int> pg;
-	private static Dictionary<string,int> ph;
-
 	# region Start
 	/// <summary> 最初に読まれる </summary>
 	protected override void AwakeStg() {

@@ -12,9 +12,6 @@ public class ED3 : StgBase {
 	private GameObject goWhiteFade2;
 	private GameObject goEndingTitle;
 
-	private static Dictionary<string,int> pi;
-	private static Dictionary<string,int> pj;
-
 	# region Start 最初に
 	/// <summary> 最初に読まれる </summary>
 	protected override void AwakeStg() {

@@ -16,10 +16,6 @@ public class Stg12 : StgBase
 	GameObject goWhiteFade;
 	GameObject goWhiteFade2;
 
-	static Dictionary<string, int> rv;
-	static Dictionary<string, int> rw;
-	static Dictionary<string, int> rx;
-
 	/// <summary>
 	/// 初期化時に1回呼び出す
 	/// </summary>

@@ -13,25 +13,6 @@ public class Stg3 : StgBase
     bool bTourouAkariHidari;
     bool bTourouAkariMigi;
 
-    static Dictionary<string, int> te;
-    
-    static Dictionary<string, int> tf;
-    
-    static Dictionary<string, int> tg;
-    
-
-    static Dictionary<string, int> th;
-    
-    static Dictionary<string, int> ti;
-    
-    static Dictionary<string, int> tj;
-    
-    static Dictionary<string, int> tk;
-
-    static Dictionary<string, int> tl;
-
-    static Dictionary<string, int> tm;
-
     public Stg3 (){
     }
 
