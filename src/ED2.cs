@@ -90,8 +90,7 @@ public class ED2 : StgBase {
 		yield return new WaitForSeconds(2.0f);
 
 		if(strArchiveSaveDataTmp.Substring(7, 1) == "0") {
-			string[] strTmpArr = {"archive_05"};
-			ctrlGetArchive(strTmpArr);
+			ctrlGetArchive(new string[]{"archive_05"});
 		} else {
 			StartCoroutine("scEndingTitleShow");
 		}

@@ -115,8 +115,7 @@ public class ED3 : StgBase {
 		yield return new WaitForSeconds(2.0f);
 		
 		if(strArchiveSaveDataTmp.Substring(10, 1) == "0") {
-			string[] strTmpArr = {"archive_05"};
-			ctrlGetArchive(strTmpArr);
+			ctrlGetArchive(new string[]{"archive_05"});
 		} else {
 			StartCoroutine("scEndingTitleShow");
 		}

@@ -40,13 +40,8 @@ public class ED5 : StgBase
 	}
 	protected override void setObjOpteBg2()
 	{
-		GameObject tmpObj;
-
-		tmpObj = goBg.transform.FindChild("haikei1").gameObject;
-		tmpObj.SetActive(false);
-
-		tmpObj = goBg.transform.FindChild("haikei2").gameObject;
-		tmpObj.SetActive(true);
+		goBg.transform.FindChild("haikei1").gameObject.SetActive(false);
+		goBg.transform.FindChild("haikei2").gameObject.SetActive(true);
 	}
 
 	IEnumerator scFirstAction()
